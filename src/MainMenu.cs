@@ -22,9 +22,11 @@ public class MainMenu : MonoBehaviour {
         }
         else
         {
-            // On that first visit every saved preference is wiped, including "Accepted", and all
-            // four patients start back at stage 0.
+            // On that first visit every saved preference but "Accepted" is wiped, and all four
+            // patients start back at stage 0.
+            int accepted = PlayerPrefs.GetInt("Accepted");
             PlayerPrefs.DeleteAll();
+            PlayerPrefs.SetInt("Accepted", accepted);
             PlayerPrefs.SetInt("stagesUnlocked_c1", 0);
             PlayerPrefs.SetInt("stagesUnlocked_c2", 0);
             PlayerPrefs.SetInt("stagesUnlocked_c3", 0);
@@ -89,7 +91,8 @@ public class MainMenu : MonoBehaviour {
 
     public void NoExit()
     {
-        // Unlike the Escape path, this leaves timeScale at 0.
+        // Like the Escape path, this resumes the game.
+        Time.timeScale = 1;
         exitMenu.SetActive(false);
     }
 

@@ -143,9 +143,8 @@ public class StageSelection : MonoBehaviour {
 
         }
 
-        // Only patient 1's counter is checked here, so the unlock-all pass runs on whichever map
-        // opens once patient 1 reaches 7.
-        if(GameManager.Instance.StageSelected == 7)
+        // The chosen patient's own counter decides the unlock-all pass.
+        if((GameManager.Instance.characterID == 1 && GameManager.Instance.StageSelected == 7) || (GameManager.Instance.characterID == 2 && GameManager.Instance.StageSelected_c2 == 7) || (GameManager.Instance.characterID == 3 && GameManager.Instance.StageSelected_c3 == 7) || (GameManager.Instance.characterID == 4 && GameManager.Instance.StageSelected_c4 == 7))
             {
                 // The last level is left out of this pass.
                 for (int i = 0; i < levels.Length - 1; i++)

@@ -1,0 +1,5 @@
+public enum Zoom {
+	none,
+	zoomIn,
+	zoomOut
+}
