@@ -50,6 +50,7 @@ public class AvatarLevelScript : MonoBehaviour {
 	}
 	
 	public void EditName(){
+		OpeninputKeyboard();
 	}
 
 	public void ChangeDP(tk2dUIItem Obj){
