@@ -32,9 +32,9 @@ static class Game
     }
 
     // What one command printed: the lines after its echo, up to the next command.
-    internal static string After(string output, string command)
+    internal static string After(string output, string command, bool last = false)
     {
-        int at = output.IndexOf("> " + command + "\n", StringComparison.Ordinal);
+        int at = last ? output.LastIndexOf("> " + command + "\n", StringComparison.Ordinal) : output.IndexOf("> " + command + "\n", StringComparison.Ordinal);
         if (at < 0) return null;
         string rest = output.Substring(at + command.Length + 3);
         int next = rest.IndexOf("> ", StringComparison.Ordinal);

@@ -77,7 +77,7 @@ public class MenuTests
     {
         string output = Game.Run(Game.NewSave(Menu + " stagesUnlocked_c1=7"), "click PlayBtn", "click 1", "click 1", "open StageSelection",
             "click 2", "open StageSelection", "click 4", "open StageSelection", "click 7", "open StageSelection", "click BackBtn", "click YesBtn");
-        Assert.StartsWith("scene CheckUp", output.Substring(output.LastIndexOf("> click 1") + 10));
+        Assert.StartsWith("scene CheckUp", Game.After(output, "click 1", true));
         Assert.StartsWith("scene DrawBlood", Game.After(output, "click 2"));
         Assert.StartsWith("scene Injection", Game.After(output, "click 4"));
         Assert.StartsWith("scene Injection", Game.After(output, "click 7"));
