@@ -113,3 +113,107 @@ static partial class Scenes
         oximeter.StarParticles = stars;
     }
 }
+
+static partial class Scenes
+{
+    // A UI Button whose onClick calls the controller's method, as a persistent listener would.
+    static GameObject UIButton(string name, Behaviour target, string method, float x, float y, GameObject parent, bool active = true)
+    {
+        GameObject go = Obj(name, x, y, parent, active);
+        go.Add<UnityEngine.UI.Button>().onClick.AddListener(() => Engine.Call(target, method, null));
+        return go;
+    }
+
+    static Animator Animated(GameObject go, bool enabled, string state, float length, string next)
+    {
+        Animator animator = go.Add<Animator>().AddClip(state, length, next);
+        if (next != null) animator.AddClip(next, 1f, null);
+        animator.enabled = enabled;
+        return animator;
+    }
+
+    static T Touching<T>(GameObject go, checkupController controller) where T : Component
+    {
+        go.Add<BoxCollider2D>();
+        T script = go.Add<T>();
+        typeof(T).GetField("checkupSceneObjects").SetValue(script, controller);
+        return script;
+    }
+
+    static GameObject Target2D(string name, float x, float y, GameObject parent, bool active)
+    {
+        GameObject go = Obj(name, x, y, parent, active);
+        go.Add<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+        return go;
+    }
+
+    static void CheckUpCanvas()
+    {
+        GameObject canvas = new GameObject("Canvas", typeof(RectTransform));
+        canvas.Add<Canvas>().worldCamera = Camera.main;
+        checkupController c = canvas.Add<checkupController>();
+        c.myCanvas = canvas.GetComponent<Canvas>();
+        GameObject patients = Patients();
+        c.characters = new GameObject[4];
+        for (int i = 0; i < 4; i++) c.characters[i] = patients.transform.GetChild(i).gameObject;
+        c.nextBtn = UIButton("NextBtn", c, "changeScene", 2.5f, -3, canvas, false);
+        UIButton("BackBtn", c, "PreviousScene", -2.7f, 3.5f, canvas);
+        c.balloons = Sprite("Balloons", 0, 2, canvas, false);
+        c.StarParticles = Sprite("Stars", 0, 0, canvas, false);
+        c.ToolPosition = Obj("ToolPosition", 0, -3, canvas);
+        GameObject mouth = Target2D("Mouth", 0, 1, canvas, true);
+        mouth.tag = "termaC";
+        c.thermaPosition = c.oxyPosition = mouth;
+
+        c.thermaAnimator = UIButton("Thermometer", c, "termaButton", -2, -4.2f, canvas);
+        Animated(c.thermaAnimator, true, "ThermometerIdle", 1f, null);
+        Touching<thermaColider>(c.thermaAnimator, c);
+        c.temprature = Sprite("Temperature", 1, 1, canvas, false);
+        Animated(c.temprature, true, "Temperature", 2f, "finishThermaAni");
+        c.thermaPressable = true;
+
+        c.stethoBtn = UIButton("StethoBtn", c, "stethoButton", -1, -4.2f, canvas, false);
+        c.stethoWire = Sprite("Stethoscope", 0, -3, canvas, false);
+        Touching<stethoColider>(c.stethoWire, c);
+        c.stethoPosition = Target2D("stethoPointer", 0, 0, canvas, false);
+        c.ecgMachine = Sprite("EcgMachine", 2, 2, canvas, false);
+        c.ecgMachineBack = Sprite("EcgMachineBack", 2, 2, canvas, false);
+        c.ecgCurrent = Sprite("EcgCurrent", 2, 2, canvas, false);
+        c.ecgCurrent.Add<AudioSource>();
+        Animated(c.ecgCurrent, false, "EcgCurrent", 3f, "currentFinish");
+
+        c.bpBtn = UIButton("BpBtn", c, "bpButton", 0, -4.2f, canvas, false);
+        c.bpMachine = Sprite("BpMachine", 1.5f, 1, canvas, false);
+        c.bpNeedle = Sprite("BpNeedle", 0, 0, c.bpMachine);
+        Animated(c.bpNeedle, false, "BpNeedle", 2f, "needleAniFinish");
+        c.bpPump = UIButton("BpPump", c, "bpPumpButton", 0, -1, c.bpMachine);
+        Animated(c.bpPump, false, "BpPump", 2f, null);
+        Sprite("BpDial", 0, 0, c.bpMachine);
+        Sprite("PumpHint", 0, -1, c.bpMachine);
+
+        c.dripBtn = UIButton("DripBtn", c, "dripButton", 1, -4.2f, canvas, false);
+        Animated(c.dripBtn, true, "DripIdle", 1f, null);
+        Touching<dripColider>(c.dripBtn, c);
+        c.dripPointer = c.dripPosition = Target2D("dripPointer", -2, 1, canvas, false);
+        c.dripBottleStand = Sprite("DripStand", -2, 1, canvas, false);
+
+        c.oxyBtn = UIButton("OxyBtn", c, "oxyButton", 2, -4.2f, canvas, false);
+        Animated(c.oxyBtn, true, "OxyIdle", 1f, null);
+        Touching<oxyColider>(c.oxyBtn, c);
+        c.oxyCylinder = Sprite("OxyCylinder", 2, 0, canvas, false);
+        c.CylinderNeedle = Sprite("CylinderNeedle", 0, 0.5f, c.oxyCylinder);
+        Animated(c.CylinderNeedle, false, "CylinderNeedle", 1f, null);
+        c.oxySteam = Sprite("OxySteam", 0, 0.5f, canvas, false);
+        Animated(c.oxySteam, true, "OxySteam", 3f, "OxyAniFinish");
+
+        c.injBtn = UIButton("InjBtn", c, "injButton", 0, -4.2f, canvas, false);
+        c.injection = UIButton("Syringe", c, "injectionGpTool", 0, -2, canvas, false);
+        c.injection.Add<AudioSource>();
+        Animated(c.injection, false, "injectionFilling", 2f, null).AddClip("injectionPerforming", 2f, null);
+        Touching<InjectionColider>(c.injection, c);
+        c.fluidBottle = Sprite("FluidBottle", 1, -2, canvas, false);
+        c.fluidInBottle = Sprite("FluidInBottle", 0, 0, c.fluidBottle);
+        Animated(c.fluidInBottle, false, "FluidInBottle", 2f, "injAniFinish");
+        c.injPointer = Target2D("injectionPointer", 1, 0, canvas, false);
+    }
+}
