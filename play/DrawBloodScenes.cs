@@ -125,3 +125,84 @@ static partial class Scenes
         for (int i = 1; i < 6; i++) scene.gpTools[i].SetActive(false);
     }
 }
+
+static partial class Scenes
+{
+    static T Callback<T>(GameObject go, Component target, string function) where T : Component
+    {
+        T script = go.Add<T>();
+        typeof(T).GetField("callFuncOnEnd").SetValue(script, true);
+        typeof(T).GetField("targetObject").SetValue(script, target.gameObject);
+        typeof(T).GetField("targetFunction").SetValue(script, function);
+        return script;
+    }
+
+    static ScaleUpDownNew Grow(GameObject go, Component target, string function)
+    {
+        go.transform.localScale = new Vector3(0, 0, 1);
+        ScaleUpDownNew grow = Callback<ScaleUpDownNew>(go, target, function);
+        grow.ScaleToOnceFlag = true;
+        grow.xScale = grow.yScale = 1;
+        grow.time = 0.5f;
+        return grow;
+    }
+
+    static void BloodTest()
+    {
+        GameObject.Find("Main Camera").Add<tk2dCamera>();
+        ZoomCamera zoom = GameObject.Find("Main Camera").Add<ZoomCamera>();
+        zoom.maxZoom = 1.5f;
+        zoom.Zooming = Zoom.zoomIn;
+        BloodTestScene scene = Obj("BloodTest").Add<BloodTestScene>();
+        scene.characters = new GameObject[4];
+        Stage(scene, scene.characters, "PreviousScene", "PreviousScene");
+        scene.Balloons = Sprite("Balloons", 0, 2, null, false);
+        scene.nextButton = Button("NextBtn", scene, "NextScene", 2.5f, -3, null, false);
+
+        scene.bloodBottle = Sprite("BloodSample", 5, -1.5f);
+        moveToNew slide = Callback<moveToNew>(scene.bloodBottle, scene, "ActivatePointerOnBloodBottle");
+        slide.MoveToFlag = slide.freezYpos = true;
+        slide.xPos = 1.5f;
+        slide.time = 1f;
+        Box("SamplePointer", 0, 0.5f, scene.bloodBottle, false, 0.5f, 0.5f);
+        ScaleUpDown drain = Sprite("SampleBlood", 0, 0, scene.bloodBottle).Add<ScaleUpDown>();
+        drain.ScaleToOnceFlag = true;
+        drain.xScale = 1;
+        drain.yScale = 0.5f;
+        drain.time = 0.5f;
+        drain.enabled = false;
+
+        scene.Dropper = Draggable("Dropper", -1, -4.2f, null, scene, scene.bloodBottle.transform.GetChild(0).gameObject, "dropperCWBloodBottlePointer").gameObject;
+        Grow(Sprite("DropperBlood", 0, 0, scene.Dropper, false), scene, "MoveBloodBottleOut");
+        moveToNew carry = Callback<moveToNew>(scene.Dropper, scene, "activateGlassPlate");
+        carry.MoveToFlag = true;
+        carry.xPos = 0.5f;
+        carry.yPos = -1.5f;
+        carry.time = 1f;
+        carry.enabled = false;
+
+        scene.Microscope = Sprite("Microscope", -1.5f, 1, null, false);
+        scene.Microscope.Add<AudioSource>();
+        GameObject target = Box("MicroscopeTarget", 0, 0, scene.Microscope, true, 0.5f, 0.5f);
+        scene.glassPlate = Draggable("GlassPlate", 1.4f, -3, null, scene, target, "GlassPlateCWMicroscope").gameObject;
+        scene.glassPlate.SetActive(false);
+        scene.glassPlate.GetComponent<BoxCollider>().enabled = false;
+        ScaleUpDownNew pulse = scene.glassPlate.Add<ScaleUpDownNew>();
+        pulse.ScaleToFlag = true;
+        pulse.xScale = pulse.yScale = 1.1f;
+        pulse.time = 0.5f;
+        pulse.enabled = false;
+        Grow(Sprite("Smear", 0, 0, scene.glassPlate, false), scene, "MoveDropperOut");
+        Box("PlateTarget", 0, 0, scene.glassPlate, true, 0.5f, 0.5f);
+        scene.hand = Sprite("Hand", -1, 0, null, false);
+        scene.hand.Add<FadeInOutNew>().alphaRate = 0.02f;
+    }
+
+    static void BloodReport()
+    {
+        BloodReportController report = Obj("BloodReport").Add<BloodReportController>();
+        report.doneButton = Button("DoneBtn", report, "Done", 0, -3, null, false);
+        report.recommendInjectionPopUp = Obj("RecommendPopUp");
+        Button("OkBtn", report, "Ok", 0, -1, report.recommendInjectionPopUp);
+    }
+}

@@ -32,9 +32,11 @@ static class Game
     }
 
     // What one command printed: the lines after its echo, up to the next command.
-    internal static string After(string output, string command, bool last = false)
+    internal static string After(string output, string command, bool last = false, int skip = 0)
     {
-        int at = last ? output.LastIndexOf("> " + command + "\n", StringComparison.Ordinal) : output.IndexOf("> " + command + "\n", StringComparison.Ordinal);
+        string echo = "> " + command + "\n";
+        int at = last ? output.LastIndexOf(echo, StringComparison.Ordinal) : output.IndexOf(echo, StringComparison.Ordinal);
+        for (; skip > 0 && at >= 0; skip--) at = output.IndexOf(echo, at + 1, StringComparison.Ordinal);
         if (at < 0) return null;
         string rest = output.Substring(at + command.Length + 3);
         int next = rest.IndexOf("> ", StringComparison.Ordinal);
