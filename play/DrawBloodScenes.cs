@@ -49,8 +49,11 @@ static partial class Scenes
     }
 
     // The gel kit's picker and rubbing tool, whose clips fire the animation methods T.
-    static GameObject[] GelKit<T>(GameObject kit, Component scene, GameObject armPointer, GameObject cotton, GameObject gelBottle) where T : Component
+    static GameObject[] GelKit<T>(GameObject kit, Component scene, GameObject armPointer) where T : Component
     {
+        GameObject cotton = Box("Cotton", -1, -3.2f, kit);
+        cotton.Add<ScaleUpDown>().enabled = false;
+        GameObject gelBottle = Box("GelBottle", -2.3f, -3.2f, kit);
         DragAndColide picker = Draggable("Picker", 1, -4.2f, kit, scene, cotton, "pickerCollidedWithCotton");
         picker.GetComponent<BoxCollider>().enabled = false;
         picker.gameObject.Add<ScaleUpDown>().enabled = false;
@@ -62,7 +65,7 @@ static partial class Scenes
         rub.gameObject.Add<Animator>().AddClip("RubGel", 2f, null, (1.5f, "StopRubSound"), (2f, "ShowNextTool")).enabled = false;
         typeof(T).GetField("CheckUpScene_Objects").SetValue(rub.gameObject.Add<T>(), scene);
         gelBottle.Add<moveTo>();
-        return new[] { picker.gameObject, rub.gameObject };
+        return new[] { picker.gameObject, rub.gameObject, cotton, gelBottle };
     }
 
     static FadeOut Gel()
@@ -114,12 +117,11 @@ static partial class Scenes
         CleanKit(scene.gpTools[2], stars).MyScript = scene;
         scene.gpTools[3] = Obj("GelKit");
         scene.cap = Button("Cap", scene, "CapPressed", -1, -3.2f, scene.gpTools[3]);
-        scene.cotton = Box("Cotton", -1, -3.2f, scene.gpTools[3]);
-        scene.cotton.Add<ScaleUpDown>().enabled = false;
-        scene.gelBottle = Box("GelBottle", -2.3f, -3.2f, scene.gpTools[3]);
-        GameObject[] gelTools = GelKit<BCUAnimationMethods>(scene.gpTools[3], scene, scene.slevePointer, scene.cotton, scene.gelBottle);
+        GameObject[] gelTools = GelKit<BCUAnimationMethods>(scene.gpTools[3], scene, scene.slevePointer);
         scene.picker = gelTools[0];
         scene.pickerDrag = gelTools[1];
+        scene.cotton = gelTools[2];
+        scene.gelBottle = gelTools[3];
         scene.Needle = scene.gpTools[4] = Draggable("Needle", 0, -4.2f, null, scene, scene.slevePointer, "NeedleCollidedWithPointer", "ActivatePointerOnArm").gameObject;
         scene.bloodBottle = scene.gpTools[5] = Draggable("BloodBottle", 1, -4.2f, null, scene, scene.bloodBottlePointer, "BottleCollidedWithPointer", "BottleBtnPressed").gameObject;
         for (int i = 1; i < 6; i++) scene.gpTools[i].SetActive(false);

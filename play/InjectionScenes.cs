@@ -70,12 +70,11 @@ static partial class Scenes
         swab.isInjection = true;
         scene.gpTools[1] = Obj("GelKit", 0, 0, null, false);
         scene.cap = Box("Cap", -1, -3.2f, scene.gpTools[1]);
-        scene.cotton = Box("Cotton", -1, -3.2f, scene.gpTools[1]);
-        scene.cotton.Add<ScaleUpDown>().enabled = false;
-        scene.gelBottle = Box("GelBottle", -2.3f, -3.2f, scene.gpTools[1]);
-        GameObject[] gelTools = GelKit<InjAniMethods>(scene.gpTools[1], scene, scene.armPointer, scene.cotton, scene.gelBottle);
+        GameObject[] gelTools = GelKit<InjAniMethods>(scene.gpTools[1], scene, scene.armPointer);
         scene.picker = gelTools[0];
         scene.pickerDrag = gelTools[1];
+        scene.cotton = gelTools[2];
+        scene.gelBottle = gelTools[3];
         scene.cap.Add<CapScaleUpdown>().Picker = scene.picker;
         scene.injectionBtn = scene.gpTools[2] = Draggable("InjectionBtn", 0, -4.2f, null, scene, bottleTarget, "injectionBtnCWBottle").gameObject;
         scene.bandageBtn = scene.gpTools[3] = Draggable("BandageBtn", 0, -4.2f, null, scene, scene.armPointer, "BandageCollidedWithPointer", "ActivatePointerOnArm").gameObject;

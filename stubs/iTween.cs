@@ -9,7 +9,7 @@ using UnityEngine;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear }
-    public enum LoopType { none, pingPong }
+    public enum LoopType { pingPong }
 
     string kind, method;
     Hashtable args;
@@ -54,7 +54,7 @@ public class iTween : MonoBehaviour
         t.method = method;
         t.args = args;
         t.time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
-        t.loop = args["looptype"] is LoopType l && l == LoopType.pingPong;
+        t.loop = args["looptype"] is LoopType;
     }
 
     Vector3 Value

@@ -101,7 +101,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public int pixelWidth { get { return 800; } }
         public int pixelHeight { get { return 1280; } }
