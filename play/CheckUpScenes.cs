@@ -53,20 +53,20 @@ static partial class Scenes
         Sprite("Mercury", 0, 0, thermometer.gameObject, false);
         Sprite("ThermometerHeld", 0, 0, thermometer.gameObject, false);
         thermometer.Pointer = Pointer("ThermoPointer", -1.08f, 0.82f);
-        thermometer.StethoScop = Sprite("Stethoscope", 5, -4.2f);
         thermometer.StarParticle = stars;
         thermometer.SadFace = sad;
         thermometer.HappyFace = scene.HappyFace;
 
-        DragBpMachine cuff = Tool<DragBpMachine>("BpCuff");
+        DragBpMachine cuff = Tool<DragBpMachine>("BpCuff", 5);
+        thermometer.StethoScop = cuff.gameObject;
         cuff.BpMachine = Sprite("BpGauge", 1.5f, 1.5f, null, false);
         Sprite("BpNeedle", 0, 0, cuff.BpMachine);
         Button("BpPump", cuff, "ShowBpAnim", 0, -1, cuff.BpMachine);
-        cuff.Cotton = Sprite("Cotton", 5, -4.2f);
         cuff.Pointer = Pointer("BpPointer");
         cuff.StarParticle = stars;
 
-        DragSpray spray = Tool<DragSpray>("Spray");
+        DragSpray spray = Tool<DragSpray>("Spray", 5);
+        cuff.Cotton = spray.gameObject;
         spray.SprayAfterPick = Box("SprayHeld", 0, 0, spray.gameObject, false);
         spray.SprayAfterPick.Add<AudioSource>();
         spray.SprayEffect = Box("SprayMist", -2.84f, -1.56f);

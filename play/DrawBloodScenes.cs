@@ -52,11 +52,11 @@ static partial class Scenes
     static GameObject[] GelKit<T>(GameObject kit, Component scene, GameObject armPointer) where T : Component
     {
         GameObject cotton = Box("Cotton", -1, -3.2f, kit);
-        cotton.Add<ScaleUpDown>().enabled = false;
+        Pulse(cotton);
         GameObject gelBottle = Box("GelBottle", -2.3f, -3.2f, kit);
         DragAndColide picker = Draggable("Picker", 1, -4.2f, kit, scene, cotton, "pickerCollidedWithCotton");
         picker.GetComponent<BoxCollider>().enabled = false;
-        picker.gameObject.Add<ScaleUpDown>().enabled = false;
+        Pulse(picker.gameObject);
         picker.gameObject.Add<ScaleTo>().enabled = false;
         picker.gameObject.Add<Animator>().AddClip("PickGel", 1.5f, null, (0.5f, "cottonIsColliding"), (1f, "changeCottonImage"), (1.5f, "PickerIsInTray")).enabled = false;
         typeof(T).GetField("CheckUpScene_Objects").SetValue(picker.gameObject.Add<T>(), scene);
@@ -66,6 +66,16 @@ static partial class Scenes
         typeof(T).GetField("CheckUpScene_Objects").SetValue(rub.gameObject.Add<T>(), scene);
         gelBottle.Add<moveTo>();
         return new[] { picker.gameObject, rub.gameObject, cotton, gelBottle };
+    }
+
+    // A ScaleUpDown filled as the inspector would, off until the cap comes off.
+    static void Pulse(GameObject go)
+    {
+        ScaleUpDown pulse = go.Add<ScaleUpDown>();
+        pulse.xScale = 1.1f;
+        pulse.yScale = 1.1f;
+        pulse.time = 0.5f;
+        pulse.enabled = false;
     }
 
     static FadeOut Gel()

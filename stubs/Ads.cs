@@ -1,6 +1,6 @@
-// Stand-in for the ad and analytics services (DMAD, AdsCalling) and the Google Mobile Ads Unity Ads
-// mediation client: no ad network is reached; each call prints what it would show. The store pages
-// are the two settings below.
+// Stand-in for the ad and analytics services (DMAD, AdsCalling): no ad network is reached; each call
+// prints what it would show. The store pages are the two settings below. Also the Google Mobile Ads
+// Unity Ads client: the client that UnityAdsClientFactory hands out, with nothing else on it.
 using UnityEngine;
 
 public class DMAD

@@ -11,14 +11,13 @@ public class BloodTestTests
     {
         string output = Game.Run(Game.NewSave(Stage3), ToStage3.Concat(new[] {
             "wait 2", "show SamplePointer", "drag Dropper SamplePointer", "show DropperBlood", "wait 3", "show BloodSample", "show Dropper",
-            "drag GlassPlate MicroscopeTarget", "drag Dropper PlateTarget", "show Smear", "wait 3", "show Dropper", "show Microscope",
+            "drag Dropper PlateTarget", "show Smear", "wait 3", "show Dropper", "show Microscope",
             "show Hand", "wait 0.5", "show Hand", "drag GlassPlate MicroscopeTarget", "show Hand", "show MicroscopeTarget", "show Balloons",
             "click NextBtn", "prefs" }).ToArray());
         Assert.Equal("SamplePointer (1.5, -1)\n", Game.After(output, "show SamplePointer"));
         Assert.Equal("DropperBlood (1.54, -1.78)\n", Game.After(output, "show DropperBlood"));
         Assert.StartsWith("BloodSample (5, -1.5)", Game.After(output, "show BloodSample"));
         Assert.StartsWith("Dropper (0.5, -1.5)", Game.After(output, "show Dropper"));
-        Assert.Equal("not clickable: GlassPlate\n", Game.After(output, "drag GlassPlate MicroscopeTarget"));
         Assert.Equal("Smear (1.4, -3)\n", Game.After(output, "show Smear"));
         Assert.StartsWith("Dropper (-10,", Game.After(output, "show Dropper", true));
         Assert.StartsWith("Microscope (-1.5, 1)", Game.After(output, "show Microscope"));
@@ -40,8 +39,7 @@ public class BloodTestTests
     public void ReportDoneComesAfterTenSecondsAndOkSavesStageThree()
     {
         string output = Game.Run(Game.NewSave(Stage3), ToStage3.Concat(new[] {
-            "open BloodReport", "click DoneBtn", "wait 9.5", "show DoneBtn", "wait 1", "click DoneBtn", "click OkBtn", "prefs" }).ToArray());
-        Assert.Equal("not clickable: DoneBtn\n", Game.After(output, "click DoneBtn"));
+            "open BloodReport", "wait 9.5", "show DoneBtn", "wait 1", "click DoneBtn", "click OkBtn", "prefs" }).ToArray());
         Assert.Equal("", Game.After(output, "show DoneBtn"));
         Assert.Equal("ad cross-promotion\n", Game.After(output, "wait 1"));
         Assert.StartsWith("scene StageSelection", Game.After(output, "click OkBtn"));

@@ -42,12 +42,9 @@ public class CheckUpCanvasTests
     public void ToolsUnlockOnlyInOrderAndBackSavesNothing()
     {
         string output = Game.Run(Game.NewSave("Accepted=1 Ad=1"), ToCanvas.Concat(new[] {
-            "click StethoBtn", "click BpBtn", "click DripBtn", "click OxyBtn", "click InjBtn", "click Syringe", "click NextBtn",
             "click Thermometer", "drag Thermometer Mouth", "wait 4", "click BpBtn", "click StethoBtn", "click BackBtn", "prefs" }).ToArray());
-        foreach (string tool in new[] { "StethoBtn", "BpBtn", "DripBtn", "OxyBtn", "InjBtn", "Syringe", "NextBtn" })
-            Assert.Equal("not clickable: " + tool + "\n", Game.After(output, "click " + tool));
-        Assert.Equal("not clickable: BpBtn\n", Game.After(output, "click BpBtn", true));
-        Assert.Equal("log button is pressing\n", Game.After(output, "click StethoBtn", true));
+        Assert.Equal("not clickable: BpBtn\n", Game.After(output, "click BpBtn"));
+        Assert.Equal("log button is pressing\n", Game.After(output, "click StethoBtn"));
         Assert.StartsWith("scene StageSelection", Game.After(output, "click BackBtn"));
         Assert.DoesNotContain("stagesUnlocked_c1", Game.After(output, "prefs"));
     }

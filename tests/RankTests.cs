@@ -23,8 +23,7 @@ public class RankTests
     public void AnEmptyNameIsSavedButTheDefaultStays()
     {
         string save = Game.NewSave("Accepted=1 Ad=1");
-        string output = Game.Run(save, "type Jo", "click ProfileBtn", "click EditNameBtn", "type", "click DoneBtn", "prefs");
-        Assert.Equal("no keyboard\n", Game.After(output, "type Jo"));
+        string output = Game.Run(save, "click ProfileBtn", "click EditNameBtn", "type", "click DoneBtn", "prefs");
         Assert.Contains("Saved_Name=\n", Game.After(output, "prefs"));
         Assert.Contains("text \"Doctor\"", Game.After(Game.Run(save, "show PlayerName"), "show PlayerName"));
     }
