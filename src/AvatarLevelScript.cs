@@ -57,6 +57,9 @@ public class AvatarLevelScript : MonoBehaviour {
 		// The tapped item's name must parse as an int; it is used as a 0-based child index, then
 		// incremented, because sprite names are 1-based, e.g. item "2" selects sprite "3".
 		Avatar_Number = int.Parse(Obj.name);
+		for(int i = 0; i < Avatars.transform.childCount; i ++){
+			Avatars.transform.GetChild (i).gameObject.SetActive (false);
+		}
 		Avatars.transform.GetChild (Avatar_Number).gameObject.SetActive (true);
 		Avatar_Number = Avatar_Number + 1;
 		Dp_Preview.GetComponent<tk2dSprite> ().SetSprite(""+Avatar_Number);

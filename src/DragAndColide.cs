@@ -96,8 +96,8 @@ public class DragAndColide : MonoBehaviour
 
 		if(rotateFlag == true)
 		{
-			iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.x, "y",
-			                                        gameObject.transform.localRotation.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
+			iTween.RotateTo(gameObject, iTween.Hash("x", gameObject.transform.localRotation.eulerAngles.x, "y",
+			                                        gameObject.transform.localRotation.eulerAngles.y, "z", rotationDegree_OnClick, "time", time, "easeType", iTween.EaseType.linear));
 			
 		}
 

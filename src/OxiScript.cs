@@ -24,14 +24,14 @@ public class OxiScript : MonoBehaviour
     {
         screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-        // A single press starts the whole sequence. Nothing blocks further clicks, and each one
-        // schedules another AfterMask.
+        // A single press starts the whole sequence; OnMask turns the collider off.
         OnMask();
 
     }
     public void OnMask()
     {
         GetComponent<MeshRenderer>().enabled = false;
+        GetComponent<BoxCollider>().enabled = false;
         OxiScreen.transform.GetChild(2).gameObject.SetActive(true);
         OxiScreen.transform.GetChild(0).gameObject.SetActive(true);
         Invoke("AfterMask", 3f);

@@ -118,8 +118,8 @@ public class PickerDrag : MonoBehaviour {
             isScale = true;
             GetComponent<Animator>().enabled = true;
             GetComponent<ScaleTo>().enabled = false;
-            // The bottle collider stays enabled until AfterDip, so every drag frame spent over it
-            // queues another AfterDip call.
+            // The bottle collider goes off at the dip, so only one AfterDip call is queued.
+            Bottel.GetComponent<BoxCollider>().enabled = false;
             Invoke("AfterDip", 3);
         }
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(CottonEffect.GetComponent<BoxCollider>().bounds) && CottonEffect.GetComponent<BoxCollider>().enabled )

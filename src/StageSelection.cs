@@ -81,7 +81,7 @@ public class StageSelection : MonoBehaviour {
 
             for (int i = 0; i <= levels.Length - 1; i++)
             {
-                levels[i].GetComponent<tk2dSprite>().color = new Color(0f,255f,65f,255f);
+                levels[i].GetComponent<tk2dSprite>().color = new Color(0f,255f,65/255f,255f);
 
             }
 

@@ -30,13 +30,12 @@ public class moveTo : MonoBehaviour {
 		// them.
 		if(MoveByFlag){	
 
-			// MoveBy treats x and y as offsets, so passing the current y here moves the object by
-			// its own y value rather than keeping y fixed.
+			// MoveBy treats x and y as offsets, so a frozen axis is moved by 0.
 			if(freezYpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", this.gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", 0f, "time", time, "easeType", iTween.EaseType.linear));
 			}
 			else if(freezXpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", this.gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", 0f, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
 			}
 			else{
 				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
@@ -45,10 +44,10 @@ public class moveTo : MonoBehaviour {
 		else if(MoveByFlagInLoop){
 			// pingPong loops run until the tween is stopped elsewhere; nothing here stops them.
 			if(freezYpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", this.gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", 0f, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
 			}
 			else if(freezXpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", this.gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", 0f, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
 			}
 			else{
 				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));

@@ -34,10 +34,10 @@ public class moveToNew : MonoBehaviour {
 		if(MoveByFlag && !callFuncOnEnd){	
 			
 			if(freezYpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", this.gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", 0f, "time", time, "easeType", iTween.EaseType.linear));
 			}
 			else if(freezXpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", this.gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", 0f, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
 			}
 			else{
 				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", yPos, "time", time, "easeType", iTween.EaseType.linear));
@@ -45,10 +45,10 @@ public class moveToNew : MonoBehaviour {
 		}
 		else if(MoveByFlagInLoop){
 			if(freezYpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", this.gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", 0f, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
 			}
 			else if(freezXpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", this.gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", 0f, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
 			}
 			else{
 				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", yPos, "time", time, "easeType", iTween.EaseType.linear, "loopType", iTween.LoopType.pingPong));
@@ -83,10 +83,10 @@ public class moveToNew : MonoBehaviour {
 			if(freezYpos){
 				// iTween calls CallTargetFunctionMT on this object by name when the move ends, so
 				// renaming that method breaks the callback silently.
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", this.gameObject.transform.position.y, "time", time, "easeType", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", 0f, "time", time, "easeType", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
 			}
 			else if(freezXpos){
-				iTween.MoveBy(this.gameObject, iTween.Hash("x", this.gameObject.transform.position.x, "y", yPos, "time", time, "easeType", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
+				iTween.MoveBy(this.gameObject, iTween.Hash("x", 0f, "y", yPos, "time", time, "easeType", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));
 			}
 			else{
 				iTween.MoveBy(this.gameObject, iTween.Hash("x", xPos, "y", yPos, "time", time, "easeType", iTween.EaseType.linear,"oncompletetarget", gameObject, "oncomplete", "CallTargetFunctionMT"));

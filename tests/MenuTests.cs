@@ -57,7 +57,7 @@ public class MenuTests
             "click BackBtn", "click YesBtn", "click PlayBtn", "click BackBtn", "click YesBtn");
         Assert.Equal("", Game.After(output, "show PopUp"));
         Assert.Contains("scene StageSelection", Game.After(output, "click 3"));
-        Assert.StartsWith("1 (-2, 2.5) color (0, 255, 65, 255)", Game.After(output, "show 1"));
+        Assert.StartsWith("1 (-2, 2.5) color (0, 255, 0.25, 255)", Game.After(output, "show 1"));
         Assert.Contains("scene CharSelection", output.Substring(output.IndexOf("> click YesBtn")));
         Assert.EndsWith("scene MainMenu\nevent MainMenu\nad more-fun shown\n", output.Substring(0, output.LastIndexOf("ad interstitial")));
     }
@@ -85,9 +85,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void AnotherPatientsMapIsNotOpenedByPatientOnesFinish()
+    public void EachPatientsMapIsOpenedByTheirOwnFinish()
     {
         string output = Game.Run(Game.NewSave(Menu + " stagesUnlocked_c1=7 stagesUnlocked_c2=1"), "click PlayBtn", "click 2", "show 4");
         Assert.Contains("collider off", Game.After(output, "show 4"));
+        string done = Game.Run(Game.NewSave(Menu + " stagesUnlocked_c3=7"), "click PlayBtn", "click 3", "show 1");
+        Assert.Contains("  Open (-2, 2.5)", Game.After(done, "show 1"));
     }
 }
