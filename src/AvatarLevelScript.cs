@@ -28,7 +28,6 @@ public class AvatarLevelScript : MonoBehaviour {
 		// an avatar has been saved; saved numbers are 1-based sprite names.
 		if(PlayerPrefs.GetInt("Saved_Avatar") != 0){
 			Avatar_Number = PlayerPrefs.GetInt("Saved_Avatar");
-			Avatar_Number = Avatar_Number;
 			Dp_Preview.GetComponent<tk2dSprite> ().SetSprite(""+Avatar_Number);
 			DP_inGame.GetComponent<tk2dSprite> ().SetSprite(""+Avatar_Number);
 			
