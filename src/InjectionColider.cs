@@ -17,10 +17,10 @@ public class InjectionColider : MonoBehaviour
             checkupSceneObjects.injection.GetComponent<Animator>().enabled = true;
             checkupSceneObjects.injection.GetComponent<Animator>().Play("injectionPerforming");
             checkupSceneObjects.injection.GetComponent<AudioSource>().Play();
-            StartCoroutine(showTemprature());
+            StartCoroutine(finishInjection());
         }
     }
-    IEnumerator showTemprature()
+    IEnumerator finishInjection()
     {
         yield return new WaitForSeconds(2f);
         checkupSceneObjects.balloons.SetActive(true);

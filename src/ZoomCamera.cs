@@ -12,7 +12,7 @@ public class ZoomCamera : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(Zooming == global::Zoom.zoomIn)
+		if(Zooming == Zoom.zoomIn)
 		{
 			// Zoom grows by 0.005 per frame, so from 1 to a maxZoom of 1.5 takes about 100 frames;
 			// speed depends on frame rate.
@@ -24,7 +24,7 @@ public class ZoomCamera : MonoBehaviour {
 				this.gameObject.GetComponent<tk2dCamera>().ZoomFactor = zoomRate;
 			}
 		}
-		else if(Zooming == global::Zoom.zoomOut)
+		else if(Zooming == Zoom.zoomOut)
 		{
 			// Zooming out stops near 1, never below about 0.995.
 			if(zoomRate > 1f)

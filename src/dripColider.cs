@@ -15,11 +15,11 @@ public class dripColider : MonoBehaviour
             // Turning the collider off stops repeated hits from starting the coroutine twice.
             gameObject.GetComponent<BoxCollider2D>().enabled = false;
 
-            StartCoroutine(showTemprature());
+            StartCoroutine(finishDrip());
         }
     }
 
-    IEnumerator showTemprature()
+    IEnumerator finishDrip()
     {
         yield return new WaitForSeconds(1f);
         checkupSceneObjects.dripBottleStand.SetActive(true);

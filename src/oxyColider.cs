@@ -16,11 +16,11 @@ public class oxyColider : MonoBehaviour
             // One-shot, so the cylinder and steam start only once.
             gameObject.GetComponent<BoxCollider2D>().enabled = false;
 
-            StartCoroutine(showTemprature());
+            StartCoroutine(showOxySteam());
         }
     }
 
-    IEnumerator showTemprature()
+    IEnumerator showOxySteam()
     {
         yield return new WaitForSeconds(1f);
         checkupSceneObjects.oxySteam.SetActive(true);
