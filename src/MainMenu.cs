@@ -67,7 +67,7 @@ public class MainMenu : MonoBehaviour {
     {
         DMAD.Instance.HideCustomMoreFun();
         DMAD.Instance.LogEvent("PlayClicked");
-        // Relies on the stage map being the next scene in the build order.
+        // Relies on the patient choice being the next scene in the build order.
         Application.LoadLevel(Application.loadedLevel + 1);
     }
 

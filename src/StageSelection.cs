@@ -194,7 +194,7 @@ public class StageSelection : MonoBehaviour {
 
     public void changeScene()
     {
-        // Relies on the main menu sitting just before this scene in the build order.
+        // Relies on the patient choice sitting just before this scene in the build order.
         Application.LoadLevel(Application.loadedLevel -1);
     }
 
