@@ -205,7 +205,7 @@ public class checkupController : MonoBehaviour
 			// keep overwriting the scale and position.
 			thermaAnimator.GetComponent<Animator>().enabled = false;
 			thermaAnimator.transform.localScale = new Vector2(1,1);
-			thermaAnimator.transform.position = new Vector3(ToolPosition.transform.position.x,ToolPosition.transform.position.y,ToolPosition.transform.position.z);
+			thermaAnimator.transform.position = ToolPosition.transform.position;
 			dragTherma = true;
         }
     }
@@ -261,8 +261,8 @@ public class checkupController : MonoBehaviour
             dripPointer.SetActive(true);
             dripPressable = false;
             dripBtn.GetComponent<Animator>().enabled = false;
-			dripBtn.gameObject.transform.localScale = new Vector2(1,1);
-			dripBtn.transform.position = new Vector3(ToolPosition.transform.position.x,ToolPosition.transform.position.y,ToolPosition.transform.position.z);
+			dripBtn.transform.localScale = new Vector2(1,1);
+			dripBtn.transform.position = ToolPosition.transform.position;
 			dragDrip = true;
         }
     }
@@ -275,8 +275,8 @@ public class checkupController : MonoBehaviour
             characters[(GameManager.Instance.characterID) - 1].transform.GetChild(1).gameObject.SetActive(true);
             oxyPresable = false;
             oxyBtn.GetComponent<Animator>().enabled = false;
-			oxyBtn.gameObject.transform.localScale = new Vector2(1,1);
-			oxyBtn.transform.position = new Vector3(ToolPosition.transform.position.x,ToolPosition.transform.position.y,ToolPosition.transform.position.z);
+			oxyBtn.transform.localScale = new Vector2(1,1);
+			oxyBtn.transform.position = ToolPosition.transform.position;
 			dragOxy = true;
         }
     }

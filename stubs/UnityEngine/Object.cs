@@ -39,7 +39,6 @@ namespace UnityEngine
         bool active = true;
 
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
